@@ -3,6 +3,7 @@ using System.Collections;
 using UnityEngine;
 using System.IO;
 using System.Windows.Forms;
+using Application = UnityEngine.Application;
 
 public class LoadPicture : MonoBehaviour
 {
