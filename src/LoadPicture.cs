@@ -28,7 +28,7 @@ public class LoadPicture : MonoBehaviour
         for (int i = 0; i < filteres.Length; i++)
         {
             string pattern = filteres[i];
-            dirs = Directory.GetFiles(Application.persistentDataPath, pattern);
+            dirs = System.Array.FindAll(Directory.GetFiles(Application.persistentDataPath), f => f.EndsWith(pattern.Substring(1), System.StringComparison.OrdinalIgnoreCase));
             for (int n = 0; n < dirs.Length; n++)
             {
                 picturesPath.Add(dirs[n]);
@@ -77,7 +77,7 @@ public class LoadPicture : MonoBehaviour
         if (openFile.ShowDialog() == DialogResult.OK)
         {
             StartCoroutine(GetTexture("file://" + openFile.FileName));
-            string[] fileString = openFile.FileName.Split('\\');
+            string[] fileString = openFile.FileName.Split('\\', '/');
             // nam is set after StartCoroutine but before the write, because the coroutine
             // continues only after the download yields.
             nam = fileString[fileString.Length - 1];
