@@ -1,5 +1,4 @@
-// Does the host's part that Unity would: builds the scene that the scripts expect, runs its frames,
-// turns typed commands into the buttons, the mouse and the keys, and prints a state line for the picture.
+// The host's part: builds the scene, runs its frames, turns typed commands into input, prints the state.
 using System;
 using System.IO;
 using UnityEngine;
@@ -38,7 +37,6 @@ public class Player
             player.Run(line);
     }
 
-    // Does what the command stands for, runs one frame, lets go of the input and prints the state line.
     public void Run(string line)
     {
         string[] words = line.Split(' ');
@@ -67,7 +65,7 @@ public class Player
         Input.held.Clear();
         Input.axes.Clear();
         Texture shown = picture.sphere.mainTexture;
-        Console.WriteLine("picture {0} | camera {1} turned {2} | UD {3} | screen {4}x{5} | save {6}", shown == null ? "none" : shown.name + " " + shown.width + "x" + shown.height,
-            cam.transform.position, cam.transform.rotation.eulerAngles, animator.GetBool("UD"), Screen.width, Screen.height, ContrronlCam.toggle);
+        Console.WriteLine($"picture {(shown == null ? "none" : $"{shown.name} {shown.width}x{shown.height}")} | camera {cam.transform.position} turned "
+            + $"{cam.transform.rotation.eulerAngles} | UD {animator.GetBool("UD")} | screen {Screen.width}x{Screen.height} | save {ContrronlCam.toggle}");
     }
 }

@@ -1,5 +1,4 @@
-// A stand-in for the Unity engine, which is a host and is not rebuilt: only what src/ calls, and what
-// the player needs to drive the scripts and show their result.
+// A stand-in for the Unity engine, a host that is not rebuilt: only what src/ and the player call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,7 +29,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            T component = new T { gameObject = this, name = name };
+            T component = new T { gameObject = this };
             components.Add(component);
             return component;
         }
@@ -77,7 +76,7 @@ namespace UnityEngine
 
         void Call(string method)
         {
-            GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
+            GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(this, null);
         }
     }
 
@@ -88,7 +87,8 @@ namespace UnityEngine
 
         public void Translate(float x, float y, float z)
         {
-            position = position + rotation * new Vector3(x, y, z);
+            Vector3 move = rotation * new Vector3(x, y, z);
+            position = new Vector3(position.x + move.x, position.y + move.y, position.z + move.z);
         }
     }
 
@@ -102,8 +102,6 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
-
-        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
