@@ -45,8 +45,7 @@ public class ContrronlCam : MonoBehaviour
                 axisY2 = 18;
             }
 
-            Quaternion localEulerAngles2 = Quaternion.Euler(-axisY2 * speed, axisX2 * speed, 0);
-            transform.rotation = localEulerAngles2;
+            transform.rotation = Quaternion.Euler(-axisY2 * speed, axisX2 * speed, 0);
         }
         if (Input.GetKey(KeyCode.Escape))
         {
