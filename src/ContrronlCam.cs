@@ -54,7 +54,7 @@ public class ContrronlCam : MonoBehaviour
     }
     public void ChangeToggle()
     {
-       toggle= tog.GetComponent<Toggle>().isOn;
+       toggle= tog.isOn;
        print(toggle);
     }
     #region 更换分辨率实现放大缩小显示区域
