@@ -6,11 +6,11 @@ public class ContrronlCam : MonoBehaviour
     private float axisX2;
     private float axisY2;
     public int speed = 5;
+    public static int Num = 0;
     /// <summary>
     /// PicNum is static and is set by LoadPicture.ChangePic to the index of the picture being
     /// shown.
     /// </summary>
-    public static int Num = 0;
     public static int PicNum = 0;
     public static bool ping = false;
     /// <summary>
