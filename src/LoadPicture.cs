@@ -24,7 +24,6 @@ public class LoadPicture : MonoBehaviour
         // order.
         string filters = "*.JPG|*.PNG";
         string[] filteres = filters.Split('|');
-        int fileLength = 0;
         for (int i = 0; i < filteres.Length; i++)
         {
             string pattern = filteres[i];
@@ -33,7 +32,6 @@ public class LoadPicture : MonoBehaviour
             {
                 picturesPath.Add(dirs[n]);
             }
-            fileLength = fileLength + dirs.Length;
         }
         
         for (int n = 0; n < picturesPath.Count; n++)
