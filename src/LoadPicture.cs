@@ -23,10 +23,10 @@ public class LoadPicture : MonoBehaviour
         // Each pattern is searched with its own GetFiles call. Results are appended in pattern
         // order.
         string filters = "*.JPG|*.PNG";
-        string[] filteres = filters.Split('|');
-        for (int i = 0; i < filteres.Length; i++)
+        string[] patterns = filters.Split('|');
+        for (int i = 0; i < patterns.Length; i++)
         {
-            string pattern = filteres[i];
+            string pattern = patterns[i];
             dirs = System.Array.FindAll(Directory.GetFiles(Application.persistentDataPath), f => f.EndsWith(pattern.Substring(1), System.StringComparison.OrdinalIgnoreCase));
             for (int n = 0; n < dirs.Length; n++)
             {
