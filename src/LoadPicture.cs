@@ -10,7 +10,7 @@ public class LoadPicture : MonoBehaviour
     private Texture2D img;
     public Material sphere;
     private List<Texture2D> list = new List<Texture2D>();
-    private string[] dirs = new string[] { };//读数据
+    private string[] files = new string[] { };//读数据
     public string nam;
     void Start()
     {
@@ -27,10 +27,10 @@ public class LoadPicture : MonoBehaviour
         for (int i = 0; i < patterns.Length; i++)
         {
             string pattern = patterns[i];
-            dirs = System.Array.FindAll(Directory.GetFiles(Application.persistentDataPath), f => f.EndsWith(pattern.Substring(1), System.StringComparison.OrdinalIgnoreCase));
-            for (int n = 0; n < dirs.Length; n++)
+            files = System.Array.FindAll(Directory.GetFiles(Application.persistentDataPath), f => f.EndsWith(pattern.Substring(1), System.StringComparison.OrdinalIgnoreCase));
+            for (int n = 0; n < files.Length; n++)
             {
-                picturesPath.Add(dirs[n]);
+                picturesPath.Add(files[n]);
             }
         }
         
