@@ -53,10 +53,10 @@ public class LoadPicture : MonoBehaviour
     }
     private static byte[] getImageByte(string imagePath)
     {
-        FileStream files = new FileStream(imagePath, FileMode.Open);
-        byte[] imgByte = new byte[files.Length];
-        files.Read(imgByte, 0, imgByte.Length);
-        files.Close();
+        FileStream stream = new FileStream(imagePath, FileMode.Open);
+        byte[] imgByte = new byte[stream.Length];
+        stream.Read(imgByte, 0, imgByte.Length);
+        stream.Close();
         return imgByte;//返回IO流图片
     }
     #endregion
