@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 public class ContrronlCam : MonoBehaviour
 {
-    private float axisX2;
-    private float axisY2;
+    private float totalAxisX;
+    private float totalAxisY;
     public int speed = 5;
     public static int Num = 0;
     /// <summary>
@@ -32,20 +32,20 @@ public class ContrronlCam : MonoBehaviour
 
 
             // Mouse deltas are summed, and the rotation is rebuilt from the totals each frame.
-            axisX2 = axisX2 + axisX;
-            axisY2 = axisY2 + axisY;
+            totalAxisX = totalAxisX + axisX;
+            totalAxisY = totalAxisY + axisY;
 
             // Clamping the sum to ±18 caps pitch at ±90 degrees with speed 5 (18 × 5 = 90).
-            if (axisY2 < -18)//角度限制
+            if (totalAxisY < -18)//角度限制
             {
-                axisY2 = -18;
+                totalAxisY = -18;
             }
-            else if (axisY2 > 18)
+            else if (totalAxisY > 18)
             {
-                axisY2 = 18;
+                totalAxisY = 18;
             }
 
-            transform.rotation = Quaternion.Euler(-axisY2 * speed, axisX2 * speed, 0);
+            transform.rotation = Quaternion.Euler(-totalAxisY * speed, totalAxisX * speed, 0);
         }
         if (Input.GetKey(KeyCode.Escape))
         {
